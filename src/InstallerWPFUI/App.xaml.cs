@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace InstallerWPFUI
+{
+    public partial class App : Application
+    {
+    }
+}
