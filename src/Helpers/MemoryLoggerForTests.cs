@@ -11,10 +11,12 @@ namespace Helpers
 
         public static void AddToLog(string contents)
         {
+            log.AppendLine(contents);
         }
 
         public static void Clear()
         {
+            log.Clear();
         }
 
         public static string GetLog()

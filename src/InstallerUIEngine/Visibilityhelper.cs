@@ -34,7 +34,7 @@ namespace InstallerUIEngine
         /// <summary>
         /// Sets the IsVisible property
         /// </summary>
-        public static void SetIsVisible(FrameworkElement d, bool v)
+        public static void SetIsVisible(this FrameworkElement d, bool v)
         {
             // IsEnabled changes at once, before any fade, so a fading-out element already refuses
             // input.

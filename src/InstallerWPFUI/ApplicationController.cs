@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using InstallerUIEngine.ViewInterfaces;
 using System.ComponentModel.Design;
 
 namespace InstallerWPFUI {
@@ -271,7 +270,7 @@ namespace InstallerWPFUI {
             if(viewModelControllerCollection.TryGetValue(mainWindowController.CurrentPageViewModel, out controller)) {
                 (controller as PageLoginViewModelController).SetValidationResult(result);
             }
-            if(result == LoginResult.Success) {
+            if(result == LoginResult.Ok) {
                 PrecessLoginSuccess();
             }
         }
@@ -402,7 +401,7 @@ namespace InstallerWPFUI {
             coreService.SetInstallType(installWay);
             string[] activeProcesses;
             var installAvailability = coreService.GetInstallAvailability(out activeProcesses);
-            if(installAvailability == InstallAvailability.Ok) {
+            if(installAvailability == InstallAvailability.Available) {
                 StartInstall();
                 return;
             }
@@ -546,7 +545,7 @@ namespace InstallerWPFUI {
         }
         void ShowPageLocalFileError() {
             var confirmViewModel = new PageQuestionViewModel();
-            confirmViewModel.SetMessage(InstallerUIEngine.Properties.Resources.processErrorLocalFileAccessError, (int)QuestionType.Cancel);
+            confirmViewModel.SetMessage(InstallerUIEngine.Properties.Resources.processErrorLocalFileAccessError, (int)PageQuestionType.Closing);
             confirmViewModel.OnNo += (ss, ee) => {
                 mainWindowController.HideFrontPage();
                 SetRiseProcessErrorResult(ProcessErrorResult.Abort);

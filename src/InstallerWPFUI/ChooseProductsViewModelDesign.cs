@@ -1,5 +1,4 @@
 using System;
-using DevExpress.Installer.Core;
 
 namespace InstallerWPFUI {
 	/// <summary>

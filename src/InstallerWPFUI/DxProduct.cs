@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace InstallerWPFUI
 {
     /// <summary>
@@ -30,6 +32,12 @@ namespace InstallerWPFUI
         public bool IsSuite { get; set; }
         public bool IsPhantom { get; set; }
         public string[] Childs { get; set; }
+        /// <summary>
+        /// A product without components is installed as a whole.
+        /// </summary>
+        public bool IsSingle { get { return components.Count == 0; } }
+        public IEnumerable<DxComponent> Components { get { return components; } }
+        List<DxComponent> components = new List<DxComponent>();
         public bool Update
         {
             get

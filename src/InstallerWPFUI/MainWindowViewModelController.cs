@@ -123,7 +123,7 @@ namespace InstallerWPFUI {
             // Created once and reused, so IsClosing can compare by reference.
             if(viewModelConfirmExit == null) {
                 viewModelConfirmExit = new PageQuestionViewModel();
-                viewModelConfirmExit.SetMessage(InstallerUIEngine.Properties.Resources.message_AscExit, (int)QuestionType.Cancel);
+                viewModelConfirmExit.SetMessage(InstallerUIEngine.Properties.Resources.message_AscExit, (int)PageQuestionType.Closing);
                 viewModelConfirmExit.OnNo += (ss, ee) => {
                     CancelClose();
                 };

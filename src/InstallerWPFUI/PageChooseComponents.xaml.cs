@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using InstallerUIEngine;
-using InstallerUIEngine.Helpers;
+using Helpers;
 
 namespace InstallerWPFUI
 {

@@ -1,10 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using InstallerUIEngine.Common;
-using InstallerUIEngine.Frames.Common;
-using InstallerUIEngine.ViewModels;
-using InstallerUIEngine.Services;
-using InstallerUIEngine.Resources;
 
 namespace InstallerWPFUI {
     /// <summary>

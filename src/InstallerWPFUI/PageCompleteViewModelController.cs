@@ -5,7 +5,6 @@ using InstallerUIEngine.Properties;
 using System.Windows;
 using System.Diagnostics;
 using Microsoft.Win32;
-using InstallerLib;
 
 namespace InstallerWPFUI {
     public class PageCompleteViewModelController {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using InstallerUIEngine.Resources;
-using InstallerUIEngine.ViewModels;
 
 namespace InstallerWPFUI {
     /// <summary>

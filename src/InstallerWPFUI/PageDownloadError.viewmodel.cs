@@ -1,4 +1,3 @@
-using InstallerUIEngine.ViewModels.Dialogs;
 using System;
 
 namespace InstallerWPFUI {

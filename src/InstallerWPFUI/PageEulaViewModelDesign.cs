@@ -1,6 +1,4 @@
 using System.Linq;
-using InstallerUIEngine.Common;
-using InstallerUIEngine.ViewModels;
 
 namespace InstallerWPFUI {
     class PageEulaViewModelDesign : PageEulaViewModel {

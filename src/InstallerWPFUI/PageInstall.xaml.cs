@@ -6,7 +6,7 @@ namespace InstallerWPFUI {
     /// <summary>
     /// Interaction logic for PageInstall.xaml
     /// </summary>
-    public partial class PageInstall : UserControl, IPageWithCustomCloseButton {
+    public partial class PageInstall : UserControl, InstallerUIEngine.IPageWithCustomCloseButton {
         public event RoutedEventHandler onInstallTrialClick;
         public event RoutedEventHandler onInstallRegisterClick;
 

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using InstallerUIEngine.Common;
-using InstallerUIEngine.Resources;
 
 namespace InstallerWPFUI {
     public partial class PageLogin : UserControl, IPasswordProvider, IPageWithInitBeforeShow {

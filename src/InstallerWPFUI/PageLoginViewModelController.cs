@@ -41,7 +41,7 @@ namespace InstallerWPFUI
         {
             // Only OK clears the error state; every other result shows an error block, even a
             // value not handled by the switch below.
-            if (currentLoginResult == LoginResult.OK)
+            if (currentLoginResult == LoginResult.Ok)
             {
 
                 // успешло введеные данные. Сбрасываем все

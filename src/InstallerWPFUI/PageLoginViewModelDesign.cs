@@ -1,6 +1,3 @@
-using InstallerUIEngine.Common;
-using InstallerUIEngine.Resources;
-using InstallerUIEngine.ViewModels;
 
 namespace InstallerWPFUI {
     class PageLoginViewModelDesign : PageLoginViewModel {

@@ -45,10 +45,10 @@ namespace InstallerWPFUI {
         public string ActionName { get; private set; }
         public CloseButtonType CloseButtonType { get; private set; }
         /// <summary>
-        /// Close mode shows the literal "Exit"; any other mode uses the localized Next caption.
+        /// Exit mode shows the literal "Exit"; any other mode uses the localized Next caption.
         /// </summary>
         public string CloseActionName {
-            get { return CloseButtonType == CloseButtonType.Close ? "Exit" : InstallerUIEngine.Properties.Resources.nextButtonContent; }
+            get { return CloseButtonType == CloseButtonType.Exit ? "Exit" : InstallerUIEngine.Properties.Resources.nextButtonContent; }
         }
 
         /// <summary>

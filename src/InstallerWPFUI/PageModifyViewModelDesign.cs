@@ -1,4 +1,3 @@
-using InstallerUIEngine.ViewModels;
 
 namespace InstallerWPFUI {
     class PageModifyViewModelDesign : PageModifyViewModel {

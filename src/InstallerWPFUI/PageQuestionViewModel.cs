@@ -1,5 +1,4 @@
 using System;
-using InstallerUIEngine.Common;
 
 namespace InstallerWPFUI {
     /// <summary>

@@ -1,6 +1,4 @@
 using System.Windows.Controls;
-using InstallerUIEngine.Common;
-using InstallerUIEngine.ViewModels;
 
 namespace InstallerWPFUI {
     class PageRegisterManuallyViewModelDesign : PageRegisterManuallyViewModel {

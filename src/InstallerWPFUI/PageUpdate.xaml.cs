@@ -8,7 +8,7 @@ namespace InstallerWPFUI
     /// <summary>
     /// Interaction logic for PageUpdate.xaml
     /// </summary>
-    public partial class PageUpdate : UserControl, IPageWithCustomCloseButton
+    public partial class PageUpdate : UserControl, InstallerUIEngine.IPageWithCustomCloseButton
     {
         public event RoutedEventHandler onUpdateClick;
 

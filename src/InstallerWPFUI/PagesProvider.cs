@@ -1,7 +1,3 @@
-using InstallerUIEngine.ViewModels;
-using InstallerUIEngine.ViewModels.Pages;
-using InstallerWPFUI.Utils;
-using InstallerWPFUI.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +5,6 @@ using System.Resources;
 using System.Windows.Controls;
 
 namespace InstallerWPFUI {
-    public delegate Control CreatePageControl();
     /// <summary>
     /// Maps view-model types to page controls; a page is built once per concrete view-model type
     /// and reused afterwards.

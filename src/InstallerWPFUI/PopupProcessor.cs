@@ -7,8 +7,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Diagnostics;
-using DevExpress.Installer.Core;
-using InstallerWPFUI.Helpers;
+using Helpers;
 
 namespace InstallerWPFUI
 {

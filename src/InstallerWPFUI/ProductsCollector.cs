@@ -1,4 +1,3 @@
-using InstallerUIEngine.ViewModels;
 using InstallerWPFUI;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ namespace InstallerWPFUI
         /// </summary>
         Left, 
         Right, 
-        None 
+        None,
+        From3DTo2D
     }
 }
