@@ -35,6 +35,7 @@ namespace InstallerWPFUI {
         bool isValidatingLogin;
         object validateLockObject = new object();
         PageProcessViewModelController pageProcessViewModelController;
+        object processBanner;
         ProcessErrorType processError;
         public EventHandler OnClose;
         /// <summary>
@@ -61,8 +62,12 @@ namespace InstallerWPFUI {
             // Registration-only mode leaves installWay as Unknown, so a later login success
             // installs straight away (see PrecessLoginSuccess).
             if(coreService.IsRegistrationOnly()) {
-                installWay = InstallType.Register;
                 ViewPageLogin();
+                return;
+            }
+            // An installer that can only remove offers the removal alone.
+            if(coreService.IsRemoveInstallator()) {
+                ViewPageModify(coreService.GetVersion(), installationCaption, true);
                 return;
             }
             if(isUniversalTrial) {
@@ -152,8 +157,15 @@ namespace InstallerWPFUI {
             };
             mainWindowController.ViewNextPage(viewModel);
         }
+        /// <summary>
+        /// Once the licences are accepted, the customer-experience choice goes to the core before
+        /// the install is validated.
+        /// </summary>
         void pageEula_onInstallClick() {
-            TryValidateBeforeInstall();
+            ViewPageCustomerExperience((isSendInstallInfo) => {
+                coreService.SetSendInstallInfo(isSendInstallInfo);
+                TryValidateBeforeInstall();
+            });
         }
         /// <summary>
         /// The asynchronous check runs only for a logged-in fresh install. The core is then
@@ -442,6 +454,7 @@ namespace InstallerWPFUI {
         void ViewPageProcess() {
             pageProcessViewModelController = new PageProcessViewModelController(installWay, coreService.IsDownloadFromWeb());
             PageProcessViewModel viewModel = pageProcessViewModelController.GetViewNodel();
+            viewModel.Banner = processBanner;
             viewModel.OnAbort += (s, e) => {
                 mainWindowController.TryClose();
             };
@@ -468,7 +481,7 @@ namespace InstallerWPFUI {
         }
         void pageDestination_installClick(string destinationPath) {
             coreService.SetDestination(destinationPath);
-            TryValidateBeforeInstall();
+            pageEula_onInstallClick();
         }
         void ViewNewVersionInstallation(string newVersionWebInstallerLink) {
             PageMessageViewModelController controller = new PageMessageViewModelController(InstallerUIEngine.Properties.Resources.messageNewVersionWebInstallerAvailable, string.Empty, "Download", CloseButtonType.Exit, true);
@@ -570,10 +583,11 @@ namespace InstallerWPFUI {
             mainWindowController.ViewFrontPage(viewModel, ModalPageEscapeAction.ConfirmExit);
         }
         /// <summary>
-        /// Aborting resets the stored error to None before the core is told the result.
+        /// Continuing resets the stored error to None before the core is told the result, so an
+        /// aborted install keeps its error for the completion page.
         /// </summary>
         void SetRiseProcessErrorResult(ProcessErrorResult result) {
-            if(result == ProcessErrorResult.Abort)
+            if(result == ProcessErrorResult.Continue)
                 processError = ProcessErrorType.None;
             coreService.RiseProcessErrorResult(result);
         }
@@ -595,8 +609,19 @@ namespace InstallerWPFUI {
         public void ShowAllPages() {
             throw new NotSupportedException();
         }
+        /// <summary>
+        /// The message is shown over the current page. Its close button goes back to the wizard
+        /// when the installation can continue, and closes the wizard otherwise.
+        /// </summary>
         public void ShowWarningMessage(string message, string url, bool canContinue, bool showImage) {
-            throw new NotSupportedException();
+            PageMessageViewModelController controller = new PageMessageViewModelController(message, url, string.Empty, canContinue ? CloseButtonType.Next : CloseButtonType.Exit, showImage);
+            controller.ViewModel.OnClose += (s, e) => {
+                if(canContinue)
+                    mainWindowController.HideFrontPage();
+                else
+                    Close();
+            };
+            mainWindowController.ViewFrontPage(controller.ViewModel, canContinue ? ModalPageEscapeAction.Close : ModalPageEscapeAction.Exit);
         }
         /// <summary>
         /// Clears the validating flag whether or not the check ran, then checks disk space before
@@ -629,8 +654,15 @@ namespace InstallerWPFUI {
         public UserControl GetCurrentContent() {
             throw new NotSupportedException();
         }
+        /// <summary>
+        /// The banner is kept for the progress page, which may be shown later.
+        /// </summary>
         public void SetProcessBanner(Bitmap banner) {
-            throw new NotSupportedException();
+            var stream = new System.IO.MemoryStream();
+            banner.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            processBanner = System.Windows.Media.Imaging.BitmapFrame.Create(stream);
+            if(pageProcessViewModelController != null)
+                pageProcessViewModelController.GetViewNodel().Banner = processBanner;
         }
     }
 }

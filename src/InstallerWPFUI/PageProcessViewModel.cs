@@ -61,6 +61,20 @@ namespace InstallerWPFUI
 
         public ProgressViewModel InstallProgress { get; private set; }
 
+        private object banner;
+        /// <summary>
+        /// The image the core sets as the banner of the progress page; null shows none.
+        /// </summary>
+        public object Banner
+        {
+            get { return banner; }
+            set
+            {
+                banner = value;
+                OnPropertyChanged("Banner");
+            }
+        }
+
         #endregion
 
     }

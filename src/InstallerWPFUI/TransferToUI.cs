@@ -162,7 +162,10 @@ namespace InstallerWPFUI
             System.Drawing.ImageConverter converter = new System.Drawing.ImageConverter();
             Image img = (Image)converter.ConvertFrom(banner);
             Bitmap bitmap = new Bitmap(img);
-            applicationController.SetProcessBanner(bitmap);
+            invoker(() =>
+            {
+                applicationController.SetProcessBanner(bitmap);
+            });
         }
     }
 }
