@@ -60,6 +60,7 @@ namespace InstallerCore
             GetStartedLink = "https://docs.vendor.example/get-started";
             Destination = Path.Combine(Path.GetTempPath(), "Components");
             InstallState = InstallState.NotInstalled;
+            InstallType = InstallType.Unknown;
             CanInstallRegistered = true;
             Products = new List<StandInProduct> { new StandInProduct("WinForms"), new StandInProduct("WPF"), new StandInProduct("Reporting") };
             IncompatibleVSNames = new string[0];
@@ -114,7 +115,10 @@ namespace InstallerCore
         /// </summary>
         public event EventHandler Finished;
 
-        public IList<string> Log { get { return log; } }
+        /// <summary>
+        /// A copy of the requests received so far.
+        /// </summary>
+        public string[] Log { get { lock(log) return log.ToArray(); } }
 
         void Write(string request, params object[] args)
         {
