@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
+using System.Windows.Input;
 
 namespace InstallerWPFUI {
     public partial class PageChooseProductsCards : UserControl {
@@ -8,6 +9,19 @@ namespace InstallerWPFUI {
         /// </summary>
         public PageChooseProductsCards() {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Hovering a card runs its hover commands with the card's item as the parameter.
+        /// </summary>
+        void Card_MouseEnter(object sender, MouseEventArgs e) {
+            var item = (ProductItemView)((FrameworkElement)sender).DataContext;
+            item.MouseEnterCommand.Execute(item);
+        }
+
+        void Card_MouseLeave(object sender, MouseEventArgs e) {
+            var item = (ProductItemView)((FrameworkElement)sender).DataContext;
+            item.MouseLeaveCommand.Execute(item);
         }
     }
 }
