@@ -183,6 +183,7 @@ namespace InstallerUITests
             Modal<PageDownloadErrorViewModel>().ExitCommand.Execute(null);
             var complete = Modal<PageCompleteViewModel>();
             Assert.Equal(Resources.pageComplete_InstallationFailed, complete.Title);
+            Assert.NotEqual(Resources.pageComplete_InstallationSuccessText, complete.Title);
             Assert.True(complete.HasErrors);
             Assert.False(complete.HasButtons);
         }
@@ -309,6 +310,7 @@ namespace InstallerUITests
             Show<PageStartInstallViewModel>();
             Window.CloseCommand.Execute(null);
             Assert.Equal(Resources.message_AscExit, Modal<PageQuestionViewModel>().Message);
+            Assert.NotEmpty(Resources.message_AscExit);
             Assert.False(Window.IsNeedClose);
             Window.CloseCommand.Execute(null);
             Assert.True(Window.IsNeedClose);
