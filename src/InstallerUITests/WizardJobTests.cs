@@ -230,7 +230,6 @@ namespace InstallerUITests
             string name = "wizbusy" + Environment.ProcessId % 100000;
             string path = Path.Combine(Path.GetTempPath(), name);
             File.Copy("/bin/sleep", path, true);
-            File.SetUnixFileMode(path, UnixFileMode.UserRead | UnixFileMode.UserExecute);
             core.BlockingProcesses = new[] { name };
             using(var process = Process.Start(path, "1"))
             {
