@@ -33,12 +33,12 @@ namespace Helpers
         {
             displayList = new Dictionary<string, DXItemFlags>();
             disabledMessages = new Dictionary<string, string>();
-            foreach(DxProduct product in products)
+            foreach (DxProduct product in products)
             {
                 AddDisplayItem(displayList, disabledMessages, product.DisplayName, DXItemFlags.RootProduct, product.IsRegistered == true, product.IsDisabled, product.IsInstalled == true, product.DisabledMessage);
-                if(!newInstallationVersion)
+                if (!newInstallationVersion)
                     continue;
-                foreach(DxComponent component in product.Components)
+                foreach (DxComponent component in product.Components)
                 {
                     AddDisplayItem(displayList, disabledMessages, component.DisplayName, DXItemFlags.None, component.IsRegistered, component.IsDisabled, component.IsInstalled == true, component.DisabledMessage);
                 }
@@ -47,14 +47,14 @@ namespace Helpers
 
         static void AddDisplayItem(Dictionary<string, DXItemFlags> displayList, Dictionary<string, string> disabledMessages, string displayName, DXItemFlags flags, bool isRegistered, bool isDisabled, bool isInstalled, string disabledMessage)
         {
-            if(isRegistered)
+            if (isRegistered)
                 flags |= DXItemFlags.Registered;
-            if(isDisabled)
+            if (isDisabled)
             {
                 flags |= DXItemFlags.Disabled;
                 disabledMessages[displayName] = disabledMessage;
             }
-            if(isInstalled)
+            if (isInstalled)
                 flags |= DXItemFlags.Installed;
             displayList[displayName] = flags;
         }
