@@ -660,6 +660,7 @@ namespace InstallerWPFUI {
         public void SetProcessBanner(Bitmap banner) {
             var stream = new System.IO.MemoryStream();
             banner.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Position = 0;
             processBanner = System.Windows.Media.Imaging.BitmapFrame.Create(stream);
             if(pageProcessViewModelController != null)
                 pageProcessViewModelController.GetViewNodel().Banner = processBanner;
