@@ -164,6 +164,39 @@ namespace InstallerUITests
             Assert.Contains("Finish", core.Log);
         }
 
+        /// <summary>
+        /// The page's timer ticks on a pool thread while the core reports progress; here both run
+        /// at once, without the real one-second timer.
+        /// </summary>
+        class TickingController : PageProcessViewModelController
+        {
+            public TickingController() : base(InstallType.Install, true) { }
+            protected override void StartUpdateDownloadInfo() { }
+            protected override void FinishUpdateDownloadInfo() { }
+            public void Tick() { UpdateDownloadInfo(); }
+        }
+
+        [Fact]
+        public void DownloadSpeedSurvivesTimerTicksDuringProgress()
+        {
+            const int steps = 2000, stepBytes = 1048576;
+            for (int round = 0; round < 50; round++)
+            {
+                var controller = new TickingController();
+                controller.GetViewNodel();
+                controller.SetProgress(ProgressAction.Download, 1, steps * stepBytes);
+                var progress = System.Threading.Tasks.Task.Run(() => {
+                    for (int step = 1; step < steps; step++)
+                        controller.SetProgress(ProgressAction.Download, step * stepBytes, steps * stepBytes);
+                });
+                while (!progress.IsCompleted)
+                    controller.Tick();
+                progress.Wait();
+                controller.Tick();
+                Assert.StartsWith("1999 of 2000MB", controller.GetViewNodel().DownloadInfo);
+            }
+        }
+
         [Fact]
         public void ConnectionErrorRetryContinuesToSuccess()
         {

@@ -18,10 +18,12 @@ namespace InstallerWPFUI
         bool isDownload;
 
         /// <summary>
-        /// The two lists grow in parallel; index i of one matches index i of the other.
+        /// The two lists grow in parallel; index i of one matches index i of the other. The timer
+        /// tick and the progress calls come on different threads, so both use them under this lock.
         /// </summary>
         List<DateTime> lastCheckTimes  = new List<DateTime>();
         List<double> lastCheckDownloadDatas  = new List<double>();
+        readonly object downloadHistoryLock = new object();
 
         string currentDownloadInfoText = string.Empty;
 
@@ -64,7 +66,8 @@ namespace InstallerWPFUI
             // If no new progress changed the text since the last tick, a sample is taken now so
             // the speed falls as the download stalls.
             if (viewModel.DownloadInfo == currentDownloadInfoText) // если текст не менялся
-                ProcessCheckDownloadSpeed(viewModel.DowloadProgress.Value);
+                lock (downloadHistoryLock)
+                    ProcessCheckDownloadSpeed(viewModel.DowloadProgress.Value);
 
             viewModel.DownloadInfo = currentDownloadInfoText;
         }
@@ -84,7 +87,8 @@ namespace InstallerWPFUI
 
             if (action == ProgressAction.Download)
             {
-                ProcessCheckDownloadSpeed(value);
+                lock (downloadHistoryLock)
+                    ProcessCheckDownloadSpeed(value);
 
                 // Reaching the maximum stops the timer and replaces the size text with a
                 // completion message.
