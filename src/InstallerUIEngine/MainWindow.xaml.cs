@@ -80,7 +80,8 @@ namespace InstallerUIEngine
                 
             };
             mouseTimer.Start();
-            
+            // The timer is released with the window, so it stops polling once the window closes.
+            this.Closed += (System.Object cs, EventArgs ce) => mouseTimer.Dispose();
         }
 
         void WinInstall_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -114,8 +115,8 @@ namespace InstallerUIEngine
             }
 
             // Alt+Left arrives as a system key and goes back one page, the same as the back
-            // button.
-            if (e.SystemKey == Key.Left)
+            // button, which is hidden while an overlay is shown.
+            if (e.SystemKey == Key.Left && frontPagesStack.Count == 0)
             {
                 btnMainPrev_Click(sender, null);
             }            
@@ -129,12 +130,12 @@ namespace InstallerUIEngine
 
         //ShowQuestionMessageBox
         public void ShowQuestionMessageBox(string message, int questionID) {
-            // The message is set on the page's dispatcher so the method can be called from a
-            // worker thread.
+            // The message is set and the question shown on the page's dispatcher so the method can
+            // be called from a worker thread.
             pageQuestion.Dispatcher.Invoke(new Action(() => {
                 pageQuestion.SetMessage(message, questionID);
+                ShowPageQuestion();
             }));
-            ShowPageQuestion();
         }
         
 
@@ -270,11 +271,12 @@ namespace InstallerUIEngine
 
         public void ViewNextPage(UserControl nextPage)
         {            
-            // The current content is pushed before the switch; if no page was shown yet, null goes
-            // onto the history.
+            // The current content is pushed before the switch; if no page was shown yet, nothing
+            // goes onto the history.
             mainPresenter.Dispatcher.Invoke(new Action(() =>
             {
-                pagesStack.Add((UserControl)mainPresenter.Content);            
+                if (mainPresenter.Content != null)
+                    pagesStack.Add((UserControl)mainPresenter.Content);            
             }));
             ViewPage(nextPage);                        
         }
@@ -361,8 +363,9 @@ namespace InstallerUIEngine
         {
             if (isVisible)
             {
-                // Adding the same page again moves it to the top of gridQuestions, but the list
-                // gets a second entry, and one hide call removes only one.
+                // Adding the same page again moves it to the top of gridQuestions and of the list,
+                // which keeps one entry, so one hide call removes it.
+                frontPagesStack.Remove(page);
                 frontPagesStack.Add(page);
                 if (gridQuestions.Children.Contains(page))                
                 {
