@@ -28,7 +28,8 @@ namespace Helpers
         public static readonly DependencyProperty IsVisibleProperty;
         public static bool GetIsVisible(FrameworkElement d)
         {
-            return (bool)d.GetValue(IsVisibleProperty);
+            // An unset (null) value reads as hidden.
+            return (bool?)d.GetValue(IsVisibleProperty) ?? false;
         }
         /// <summary>
         /// IsEnabled changes only through this accessor. Bindings or a direct SetValue update

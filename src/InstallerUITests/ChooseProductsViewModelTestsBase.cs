@@ -13,9 +13,8 @@ namespace InstallerUITests
 
         public AdvancedOptionItemView GetOption(List<ItemPositioned> products, string name)
         {
-            // Find returns null when nothing matches, and reading .Item then throws instead of
-            // returning null.
-            return products.FindAll(p => p.Item as AdvancedOptionItemView != null).Find(p => ((AdvancedOptionItemView)p.Item).Name == name).Item as AdvancedOptionItemView;
+            // Returns null when no option with that name exists.
+            return products.FindAll(p => p.Item as AdvancedOptionItemView != null).Find(p => ((AdvancedOptionItemView)p.Item).Name == name)?.Item as AdvancedOptionItemView;
         }
     }
 }

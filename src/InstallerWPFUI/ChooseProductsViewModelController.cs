@@ -32,7 +32,7 @@ namespace InstallerWPFUI {
                 return p1.SortIndex.CompareTo(p2.SortIndex);
             });
 
-            List<DxProduct> productsWithoutSortIndex = sortedProducts.FindAll(p => p.SortIndex == 0);
+            List<DxProduct> productsWithoutSortIndex = dxProducts.ToList().FindAll(p => p.SortIndex == 0);
             sortedProducts.RemoveAll(p => p.SortIndex == 0);
             sortedProducts.AddRange(productsWithoutSortIndex);
 

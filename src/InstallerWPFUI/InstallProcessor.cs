@@ -996,7 +996,13 @@ namespace InstallerWPFUI {
       this.isInTrialWay = false;
       string[] incompatibleVSNames = transferToCore.GetIncompatibleVSNames();
       if(incompatibleVSNames != null && incompatibleVSNames.Length != 0) {
-        ShowPageIncompatibleVSVersions(() => this.ViewPageLogin(), incompatibleVSNames);
+        ShowPageIncompatibleVSVersions(() => {
+          if(hasToolboxProblems) {
+            installEngine.ViewNextPage(pageWarningMessages);
+          } else {
+            ViewPageLogin();
+          }
+        }, incompatibleVSNames);
       } else {
         if(hasToolboxProblems) {
           installEngine.ViewNextPage(pageWarningMessages);
@@ -1068,6 +1074,7 @@ namespace InstallerWPFUI {
     void pageWarningMessage_onExitClick(object sender, RoutedEventArgs e) {
       if (this.combinedInstallation) {
         DoFinish();
+        return;
       }
       if (installType == InstallType.Install) {
         if(isInTrialWay) {
@@ -1175,7 +1182,7 @@ namespace InstallerWPFUI {
     }
 
     void ViewPagePreventProcesses(string[] processes) {
-      pageDestination.Dispatcher.Invoke(new Action(() => {
+      pageActiveProcesses.Dispatcher.Invoke(new Action(() => {
         pageActiveProcesses.SetActiveProcesses(processes);
       }));
       installEngine.ViewPage(pageActiveProcesses);

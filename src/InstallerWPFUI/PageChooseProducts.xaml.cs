@@ -602,7 +602,8 @@ namespace InstallerWPFUI {
                 MemoryLoggerForTests.AddToLog(string.Format("checkBoxCheckProductBatch_CheckedUnchecked({0}) \"{1}\" set checked={2}", freeProductsPage, dxp.Name, isChecked));
             }
             // Called here because the product handlers are suppressed during the batch update and
-            // would not refresh the Next button themselves.
+            // would not refresh the size and the Next button themselves.
+            TryUpdateInstallationSize();
             CheckNextButtonEnabled();
             EndUpdateProductsControls();
         }

@@ -20,8 +20,11 @@ namespace InstallerWPFUI {
         }
         void ClosePopupTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e) {
             // Stop runs inside the dispatched call so the timer and IsOpen change together on the
-            // UI thread; a later MouseEnter cannot be undone by a stale close.
+            // UI thread; a close queued before a MouseEnter stopped the timer is dropped, so that
+            // MouseEnter cannot be undone by a stale close.
             Dispatcher.Invoke(new Action(() => {
+                if (!closePopupTimer.Enabled)
+                    return;
                 closePopupTimer.Stop();
                 tooltip.IsOpen = false;
             }));

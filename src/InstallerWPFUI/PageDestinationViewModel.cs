@@ -76,9 +76,14 @@ namespace InstallerWPFUI {
                 if (dir.Contains(invalidChar))
                     return false;
             }
-            // A drive root such as "C:\" has no parent and is rejected as a destination.
-            if (Directory.GetParent(dir) == null)
+            // A drive root such as "C:\" has no parent and is rejected as a destination; a path the
+            // system cannot parse, such as one with a second colon or a wildcard, is invalid too.
+            try {
+                if (Directory.GetParent(dir) == null)
+                    return false;
+            } catch (Exception) {
                 return false;
+            }
             return true;
         }
     }

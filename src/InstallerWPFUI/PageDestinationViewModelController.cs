@@ -16,10 +16,11 @@ namespace InstallerWPFUI {
         /// </summary>
         void DestinationViewModel_OnBrowse(object sender, EventArgs e) {
             PageDestinationViewModel viewModel = sender as PageDestinationViewModel;
-            FolderBrowserDialog fbd = new FolderBrowserDialog();
-            fbd.SelectedPath = viewModel.DestinationPath;
-            if (fbd.ShowDialog() == DialogResult.OK)
-                viewModel.DestinationPath = fbd.SelectedPath;
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog()) {
+                fbd.SelectedPath = viewModel.DestinationPath;
+                if (fbd.ShowDialog() == DialogResult.OK)
+                    viewModel.DestinationPath = fbd.SelectedPath;
+            }
         }
     }
 }

@@ -124,12 +124,12 @@ namespace InstallerWPFUI
                 var panelLeft = new StackPanel() { Margin = new Thickness(0, 0, 16, 0) };
                 var panelRight = new StackPanel() { Margin = new Thickness(16, 0, 0, 0) };
                 textIncludes.Visibility = Visibility.Visible;
-                // Left gets indices 0..Length/2 inclusive, so it holds the extra item: with 5
-                // includes, 3 go left and 2 right.
-                var itemsInLeft = includes.Length / 2;
+                // Left gets the first half rounded up, so it holds the extra item: with 5
+                // includes, 3 go left and 2 right; with 2, one goes each way.
+                var itemsInLeft = (includes.Length + 1) / 2;
                 for (int i = 0; i < includes.Length; i++)
                 {
-                    var panelItem = i > itemsInLeft ? panelRight : panelLeft;
+                    var panelItem = i >= itemsInLeft ? panelRight : panelLeft;
                     var textItem = new TextBlock(new Run(includes[i]));
                     panelItem.Children.Add(textItem);
                 }

@@ -162,6 +162,7 @@ namespace InstallerWPFUI
             System.Drawing.ImageConverter converter = new System.Drawing.ImageConverter();
             Image img = (Image)converter.ConvertFrom(banner);
             Bitmap bitmap = new Bitmap(img);
+            img.Dispose();
             invoker(() =>
             {
                 applicationController.SetProcessBanner(bitmap);
