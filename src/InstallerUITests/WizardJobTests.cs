@@ -177,7 +177,7 @@ namespace InstallerUITests
         }
 
         [Fact]
-        public void DownloadSpeedSurvivesTimerTicksDuringProgress()
+        public async System.Threading.Tasks.Task DownloadSpeedSurvivesTimerTicksDuringProgress()
         {
             const int steps = 2000, stepBytes = 1048576;
             for (int round = 0; round < 50; round++)
@@ -191,7 +191,7 @@ namespace InstallerUITests
                 });
                 while (!progress.IsCompleted)
                     controller.Tick();
-                progress.Wait();
+                await progress;
                 controller.Tick();
                 Assert.StartsWith("1999 of 2000MB", controller.GetViewNodel().DownloadInfo);
             }
