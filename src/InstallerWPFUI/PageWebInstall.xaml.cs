@@ -5,7 +5,7 @@ using InstallerUIEngine;
 namespace InstallerWPFUI
 {
 	/// <summary>
-	/// Interaction logic for PageWebInstallNew.xaml
+	/// Interaction logic for PageWebInstall.xaml
 	/// </summary>
 	public partial class PageWebInstall : UserControl
 	{
