@@ -23,7 +23,7 @@ namespace InstallerWPFUI {
 
         const int productItemsInLine = 4;
         const int productItemIndent = 12;
-        const string uncheckedByDefaultForCombinedInstall = "CodeRushRoslyn";
+        const string uncheckedByDefaultForCombinedInstall = DevExpressProducts.CodeRushRoslyn;
         const int buttonTextSize = 14;
         readonly Dictionary<string, ToggleButton> productButtons = new Dictionary<string, ToggleButton>();
 

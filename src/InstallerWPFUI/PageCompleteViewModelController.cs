@@ -119,21 +119,21 @@ namespace InstallerWPFUI {
             // A single demo, or a "Components" entry, collapses to one generic demo button.
             // "Components" wins over the other keys, and the method returns early so the named
             // demo buttons are skipped.
-            if(demos.Count == 1 || demos.ContainsKey("Components")) {
-                string link = demos.ContainsKey("Components") ? demos["Components"] : demos.Values.First();
+            if(demos.Count == 1 || demos.ContainsKey(DevExpressDemos.Demos)) {
+                string link = demos.ContainsKey(DevExpressDemos.Demos) ? demos[DevExpressDemos.Demos] : demos.Values.First();
                 var startDemo = new CompleteButtonViewModel(Resources.ButtonDemoSingleCaption, "Demos", Resources.ButtonDemoSingleHint, link);
                 startDemo.OnClick += ButtonDemo_OnClick;
                 buttons.Add(startDemo);
                 return buttons;
             }
             else {
-                if(demos.ContainsKey("DXperience")) {
-                    var btnDXPerienceDemo = new CompleteButtonViewModel(Resources.ButtonDXPerienceDemoCaption, "DXPerienceDemo", null, demos["DXperience"]);
+                if(demos.ContainsKey(DevExpressDemos.DXperience)) {
+                    var btnDXPerienceDemo = new CompleteButtonViewModel(Resources.ButtonDXPerienceDemoCaption, "DXPerienceDemo", null, demos[DevExpressDemos.DXperience]);
                     btnDXPerienceDemo.OnClick += ButtonDemo_OnClick;
                     buttons.Add(btnDXPerienceDemo);
                 }
-                if(demos.ContainsKey("DevExtreme")) {
-                    var btnDevExtremeDemo = new CompleteButtonViewModel(Resources.ButtonDevExtremeDemoCaption, "DevExtremeDemo", null, demos["DevExtreme"]);
+                if(demos.ContainsKey(DevExpressDemos.DevExtreme)) {
+                    var btnDevExtremeDemo = new CompleteButtonViewModel(Resources.ButtonDevExtremeDemoCaption, "DevExtremeDemo", null, demos[DevExpressDemos.DevExtreme]);
                     btnDevExtremeDemo.OnClick += ButtonDemo_OnClick;
                     buttons.Add(btnDevExtremeDemo);
                 }
