@@ -11,8 +11,7 @@ namespace InstallerWPFUI {
         }
         static TextWithLinksViewModel CreateMessage(string message, string url) {
             TextWithLinksViewModelController controller = new TextWithLinksViewModelController();
-            var messageViewModel = controller.CreateViewModel(message, url);
-            return messageViewModel;
+            return controller.CreateViewModel(message, url);
         }
         public PageMessageViewModel ViewModel { get; private set; }
     }

@@ -283,8 +283,7 @@ namespace InstallerWPFUI
 
 		static Point ConvertToDevice(Point p, Matrix matrix)
 		{
-			var pDevice = matrix.Transform(p);
-			return pDevice;
+			return matrix.Transform(p);
 		}
         void newContent_Loaded(object sender, RoutedEventArgs e)
         {
