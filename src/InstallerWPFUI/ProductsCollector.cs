@@ -25,7 +25,7 @@ namespace InstallerWPFUI {
             // more would overlap the next major.
             int version = coreVersion.Major * 10 + coreVersion.Minor;
             List<DxProduct> products = new List<DxProduct>();
-            var c = CreateDXProductsController();
+            var productsController = CreateDXProductsController();
             for(int i = 0; i < productNames.Length; i++) {
                 var productName = productNames[i];
                 int sortIndex;
@@ -42,7 +42,7 @@ namespace InstallerWPFUI {
                     disableMessage = coreService.GetDisabledItemMessage(productName);
                 }
                 // Product creation can be replaced by overriding CreateDXProductsController.
-                var product = c.CreateDXProduct(productName, isDisableItem, isTrial, disableMessage, version, isShowProductsAsList);
+                var product = productsController.CreateDXProduct(productName, isDisableItem, isTrial, disableMessage, version, isShowProductsAsList);
                 product.Childs = childs;
                 product.IsSuite = isSuite;
                 product.IsPhantom = isPhantom;
